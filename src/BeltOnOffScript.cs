@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class BeltOnOffScript : MonoBehaviour
+{
+    public GameObject beltConveyor;
+    BeltControlScript beltControlScript;
+    // Start is called before the first frame update
+    void Start()
+    {
+        beltControlScript = beltConveyor.GetComponent<BeltControlScript>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    private void OnTriggerEnter(Collider bullet)
+    {
+        if (bullet.gameObject.tag == "Bullet")
+        {
+            Debug.Log("OnOffSwitch!!");
+            Destroy(bullet.gameObject);
+            beltControlScript.OnOff();
+        }
+
+        if (bullet.gameObject.tag == "Player")
+        {
+            Debug.Log("OnOffSwitch!!");
+            beltControlScript.OnOff();
+        }
+
+    }
+}

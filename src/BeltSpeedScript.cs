@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class BeltSpeedScript : MonoBehaviour
+{
+    public GameObject beltConveyor;
+    BeltControlScript beltControlScript;
+    // Start is called before the first frame update
+    void Start()
+    {
+        beltControlScript = beltConveyor.GetComponent<BeltControlScript>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    private void OnTriggerEnter(Collider bullet)
+    {
+        if (bullet.gameObject.tag == "Bullet")
+        {
+           Debug.Log("SpeedSwitch!!");
+            Destroy(bullet.gameObject);
+            beltControlScript.ChangeSpeed();
+        }
+
+        if(bullet.gameObject.tag == "Player")
+        {
+           Debug.Log("SpeedSwitch!!");
+            beltControlScript.ChangeSpeed();
+        }
+
+    }
+
+}

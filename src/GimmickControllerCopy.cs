@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GimmickControllerCopy : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    
+    void Update()
+    {
+        
+    }
+}

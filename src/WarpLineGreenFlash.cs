@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class WarpLineGreenFlash: MonoBehaviour
+{
+
+    //パーティクル用色用変数
+    ParticleSystem ps;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        //パーティクル取得
+        ps = this.GetComponent<ParticleSystem>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        float alpha = Mathf.PingPong(Time.time * 200, 100);
+        Color32 _particleColor = new Color32(0, 255, 165, (byte)alpha);
+        ps.startColor = _particleColor;
+
+    }
+
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class WarpLineOrangeFlash: MonoBehaviour
+{
+    //パーティクル用色用変数
+    ParticleSystem ps2;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        //パーティクル取得
+        ps2 = this.GetComponent<ParticleSystem>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        float alpha = Mathf.PingPong(Time.time * 200, 100);
+        Color32 _particleColor = new Color32(255, 162, 0, (byte)alpha);
+        ps2.startColor = _particleColor;
+
+    }
+
+
+}
