@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine is one static world: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty world and ends with no script exception.</summary>
+public abstract class World : IDisposable
+{
+    protected readonly SceneBuilder Scene = new SceneBuilder();
+
+    protected World()
+    {
+        Host.Reset();
+    }
+
+    public void Dispose()
+    {
+        Assert.Empty(Host.Errors);
+    }
+
+    /// <summary>Activates what Scene made and runs one frame, so that Start has run.</summary>
+    protected void Begin()
+    {
+        Scene.Activate();
+        Host.Frame();
+    }
+
+    /// <summary>What the scripts write with Debug.Log while action runs.</summary>
+    protected static string Logged(Action action)
+    {
+        TextWriter previous = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(previous);
+        }
+        return log.ToString();
+    }
+}
