@@ -48,6 +48,8 @@ public class HPbarControler : MonoBehaviour
 
     public void PlayerGetDamage(int damage)
     {
+        currentHp -= damage;
+        slider.value = (float)currentHp / (float)maxHp;
     }
 
     // Getter

@@ -128,6 +128,24 @@ public class ControlTests : World
     }
 
     [Fact]
+    public void SpaceMakesPlayerControlJumpAndLandAgain()
+    {
+        Box("Ground", "Untagged", 0, 0, width: 5);
+        GameObject jumper = Box("Jumper", "Player", 0, 1, body: true);
+        jumper.GetComponent<Rigidbody>().useGravity = true;
+        SceneBuilder.Add<PlayerControl>(jumper, "jumpPower", 150f);
+        Begin();
+        Host.RunFrames(5);
+        Assert.Equal(1f, jumper.transform.position.y, 2);
+
+        Host.Press(KeyCode.Space);
+        Host.RunSeconds(0.2f);
+        Assert.True(jumper.transform.position.y > 1.1f);
+        Host.RunSeconds(2);
+        Assert.Equal(1f, jumper.transform.position.y, 2);
+    }
+
+    [Fact]
     public void SpaceLogsHelloWorld()
     {
         Scene.Make("Debug").AddComponent<telsario_DebugLogScript>();

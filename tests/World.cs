@@ -28,6 +28,18 @@ public abstract class World : IDisposable
         Host.Frame();
     }
 
+    /// <summary>An object with a box collider, and a Rigidbody when body is set.</summary>
+    protected GameObject Box(string name, string tag, float x, float y, bool trigger = false, bool body = false, float width = 1)
+    {
+        GameObject go = Scene.Make(name, tag, x, y);
+        SceneBuilder.Box(go, width, 1, trigger);
+        if (body)
+        {
+            go.AddComponent<Rigidbody>().useGravity = false;
+        }
+        return go;
+    }
+
     /// <summary>What the scripts write with Debug.Log while action runs.</summary>
     protected static string Logged(Action action)
     {
