@@ -87,7 +87,7 @@ public sealed class Stage
         GameController = b.Make("GameController", "GameController");
         Gimmicks = GameController.AddComponent<GimmickController>();
         SceneBuilder.Add<GimmickBlockController>(GameController, "stop", Stop, "AudioPlayer", CueSheet, "goalTextObj", GoalText);
-        GameObject warpEffect = Host.Prefab(new GameObject("WarpEffect"));
+        GameObject warpEffect = Host.Prefab(new GameObject("WarpEffect") { tag = "WarpEffect" });
         GenerateWarpEffect effects = SceneBuilder.Add<GenerateWarpEffect>(GameController, "warpPrefab", warpEffect);
         SceneBuilder.Add<Preview>(GameController, "gwe", effects);
 
