@@ -224,7 +224,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray())
             {
-                if (!b.awoken && b.gameObject == go && go.activeInHierarchy)
+                if (!b.awoken && go.activeInHierarchy)
                 {
                     b.awoken = true;
                     Messages.Send(b, "Awake");
@@ -263,7 +263,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopRoutinesUnder(GameObject go)
+        internal static void StopInactiveRoutines()
         {
             foreach (Coroutine c in routines.Where(c => !c.owner || !c.owner.gameObject.activeInHierarchy))
             {

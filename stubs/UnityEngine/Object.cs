@@ -98,7 +98,7 @@ namespace UnityEngine
             }
             else if (was && !activeInHierarchy)
             {
-                Host.StopRoutinesUnder(this);
+                Host.StopInactiveRoutines();
             }
         }
 
@@ -201,11 +201,7 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
+        public string tag => gameObject.tag;
 
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
 

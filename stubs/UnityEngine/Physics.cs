@@ -18,7 +18,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public float maxAngularVelocity = 7f;
-        public float mass = 1f;
         public bool isKinematic;
         public bool useGravity = true;
         internal Vector3 force;
@@ -33,49 +32,45 @@ namespace UnityEngine
 
         public void MovePosition(Vector3 position) => moveTo = position;
 
-        // Applied over the next fixed step.
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-            this.force += mode == ForceMode.Force ? force / mass : force;
+        // Applied over the next fixed step; the mass is 1.
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => this.force += force;
 
-        public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) =>
-            this.torque += transform.rotation * (mode == ForceMode.Force ? torque / mass : torque);
+        public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => this.torque += transform.rotation * torque;
     }
 
     public class Rigidbody2D : Component
     {
     }
 
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         public bool enabled = true;
         public bool isTrigger;
 
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+        internal Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 
-        internal virtual Vector3 HalfSize => Vector3.one * 0.5f;
+        internal abstract Vector3 HalfSize { get; }
 
-        internal virtual Vector3 Center => transform.position;
+        internal Vector3 Center => transform.position;
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
         internal override Vector3 HalfSize => size * 0.5f;
-
-        internal override Vector3 Center => transform.position + center;
     }
 
-    public class Collider2D : Collider
+    public abstract class Collider2D : Collider
     {
     }
 
+    // 2D boxes ignore z.
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1, 1);
 
-        internal override Vector3 HalfSize => new Vector3(size.x * 0.5f, size.y * 0.5f, float.MaxValue);
+        internal override Vector3 HalfSize => new Vector3(size.x * 0.5f, size.y * 0.5f, 1e6f);
     }
 
     public class Collision
@@ -87,15 +82,13 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collider2D collider { get; internal set; }
+        internal Collider2D collider;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public class Camera : Behaviour
@@ -125,7 +118,7 @@ namespace UnityEngine
                 if (RayBox(ray, c, out float distance) && distance < nearest)
                 {
                     nearest = distance;
-                    hitInfo = new RaycastHit { collider = c, distance = distance };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;
@@ -230,10 +223,10 @@ namespace UnityEngine
         {
             Vector3 d = a.Center - b.Center;
             Vector3 reach = a.HalfSize + b.HalfSize;
-            return new Vector3(reach.x - Math.Abs(d.x), reach.y - Math.Abs(d.y), Math.Min(reach.z, float.MaxValue / 2) - Math.Abs(d.z));
+            return new Vector3(reach.x - Math.Abs(d.x), reach.y - Math.Abs(d.y), reach.z - Math.Abs(d.z));
         }
 
-        private static float Volume(Vector3 o) => Math.Max(0, o.x) * Math.Max(0, o.y) * Math.Max(0, Math.Min(o.z, 1e6f));
+        private static float Volume(Vector3 o) => Math.Max(0, o.x) * Math.Max(0, o.y) * Math.Max(0, o.z);
 
         private static void SendContacts(List<Collider> colliders)
         {
