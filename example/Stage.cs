@@ -1,4 +1,3 @@
-using System.Reflection;
 using CriWare;
 using TMPro;
 using UnityEngine;
@@ -48,12 +47,9 @@ public sealed class Stage
         return stage;
     }
 
-    public static CriAtomExPlayer BgmPlayer(CuePlayAtomExPlayer cueSheet) => Field<CriAtomExPlayer>(cueSheet, "atomExBGMPlayer");
+    public static CriAtomExPlayer BgmPlayer(CuePlayAtomExPlayer cueSheet) => SceneBuilder.Get<CriAtomExPlayer>(cueSheet, "atomExBGMPlayer");
 
-    public static CriAtomExPlayer SePlayer(CuePlayAtomExPlayer cueSheet) => Field<CriAtomExPlayer>(cueSheet, "atomExSEPlayer");
-
-    private static T Field<T>(object target, string name) =>
-        (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+    public static CriAtomExPlayer SePlayer(CuePlayAtomExPlayer cueSheet) => SceneBuilder.Get<CriAtomExPlayer>(cueSheet, "atomExSEPlayer");
 
     private void Make()
     {
