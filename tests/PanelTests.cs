@@ -43,10 +43,13 @@ public class PanelTests : World
     [Fact]
     public void PanelsHideAtStartShowOnAClickAndCloseDropsThem()
     {
+        // Listed before their panels, as a scene may list them.
+        GameObject clickObject = Scene.Make("ClickUI");
+        GameObject exampleObject = Scene.Make("Example");
         GameObject define = Scene.Make("DefinePanel");
         GameObject item = Scene.Make("ItemPanel");
-        ClickUI clickUI = SceneBuilder.Add<ClickUI>(Scene.Make("ClickUI"), "DefinePanel", define);
-        var example = SceneBuilder.Add<ObjectClickExample>(Scene.Make("Example"), "DefinePanel", item);
+        ClickUI clickUI = SceneBuilder.Add<ClickUI>(clickObject, "DefinePanel", define);
+        var example = SceneBuilder.Add<ObjectClickExample>(exampleObject, "DefinePanel", item);
         close closer = SceneBuilder.Add<close>(Scene.Make("Close"), "DefinePanel", define, "ItemPanel", item);
         Begin();
         Assert.False(define.activeSelf || item.activeSelf);

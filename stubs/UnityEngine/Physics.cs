@@ -169,6 +169,12 @@ namespace UnityEngine
 
         private static void Move(Rigidbody body, float dt)
         {
+            // The target first, so that the fall which follows still meets what holds the body.
+            if (body.moveTo.HasValue)
+            {
+                body.position = body.moveTo.Value;
+                body.moveTo = null;
+            }
             if (!body.isKinematic)
             {
                 if (body.useGravity)
@@ -184,11 +190,6 @@ namespace UnityEngine
                 body.position += body.velocity * dt;
             }
             body.force = body.torque = Vector3.zero;
-            if (body.moveTo.HasValue)
-            {
-                body.position = body.moveTo.Value;
-                body.moveTo = null;
-            }
         }
 
         // Out of each solid box along the shortest axis, the deepest overlap first.
