@@ -141,37 +141,23 @@ public sealed class Stage
             "WarpLine", warpLine, "transMat", TransMaterial);
     }
 
-    // A rule panel with its three video objects, buttons and texts: None, Warp, Trans.
+    // A rule panel: its three video objects, buttons and texts are its children, one for each rule (None, Warp, Trans).
     private GameObject Panel(string name) => Builder.Make(name);
 
-    private GameObject[] Videos(GameObject panel)
-    {
-        var videos = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            videos[i] = Builder.Make("Video" + i, parent: panel.transform, active: i == 0);
-            videos[i].AddComponent<VideoPlayer>();
-        }
-        return videos;
-    }
+    private GameObject[] Videos(GameObject panel) =>
+        System.Array.ConvertAll(Children<VideoPlayer>(panel, "Video", firstOnlyActive: true), v => v.gameObject);
 
-    private Button[] Buttons(GameObject panel)
-    {
-        var buttons = new Button[3];
-        for (int i = 0; i < 3; i++)
-        {
-            buttons[i] = Builder.Make("Button" + i, parent: panel.transform).AddComponent<Button>();
-        }
-        return buttons;
-    }
+    private Button[] Buttons(GameObject panel) => Children<Button>(panel, "Button");
 
-    private TextMeshProUGUI[] Texts(GameObject panel)
+    private TextMeshProUGUI[] Texts(GameObject panel) => Children<TextMeshProUGUI>(panel, "Text");
+
+    private T[] Children<T>(GameObject panel, string name, bool firstOnlyActive = false) where T : Component
     {
-        var texts = new TextMeshProUGUI[3];
+        var children = new T[3];
         for (int i = 0; i < 3; i++)
         {
-            texts[i] = Builder.Make("Text" + i, parent: panel.transform).AddComponent<TextMeshProUGUI>();
+            children[i] = Builder.Make(name + i, parent: panel.transform, active: !firstOnlyActive || i == 0).AddComponent<T>();
         }
-        return texts;
+        return children;
     }
 }
