@@ -56,8 +56,8 @@ public class CuePlayAtomExPlayer : MonoBehaviour
 
     private void OnDestroy()
     {
-        atomExBGMPlayer.Dispose();
-        atomExSEPlayer.Dispose();
+        atomExBGMPlayer?.Dispose();
+        atomExSEPlayer?.Dispose();
     }
 
     //BGM再生

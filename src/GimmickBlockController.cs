@@ -142,12 +142,12 @@ public class GimmickBlockController : MonoBehaviour
                 StartCoroutine(pdc.DissolveCorou(1));
                 
                 //dissolveアニメーションのフレームレートは30
-                await Task.Delay((int)pdc.GetDissolveTime() * 1000);
+                await Task.Delay((int)(pdc.GetDissolveTime() * 1000));
 
 
                 player.transform.position = new Vector3(nearObj.transform.position.x, nearObj.transform.position.y + 0.5f, 0);
                 StartCoroutine(pdc.DissolveCorou(0));
-                await Task.Delay((int)pdc.GetDissolveTime() * 1000);
+                await Task.Delay((int)(pdc.GetDissolveTime() * 1000));
 
                 playerWarpModel.SetActive(false);
                 playerModel.SetActive(true);
@@ -175,7 +175,7 @@ public class GimmickBlockController : MonoBehaviour
     /// <returns>ワープ先の座標</returns>
     public GameObject GetWarpToPosition(GameObject blockObj, GimmickBlock block)
     {
-        GameObject nearPosObj = new GameObject();
+        GameObject nearPosObj = null;
         int tmpInt = block.GetBlockID();
 
         if (gc == null)
@@ -202,7 +202,8 @@ public class GimmickBlockController : MonoBehaviour
                 }
             }
         }
-        return nearPosObj;
+        // No other block in the group: an empty object stands for "no target".
+        return nearPosObj != null ? nearPosObj : new GameObject();
     }
 
     //ブロックのColliderをOFFにし、Materialを透過用に変更する。

@@ -8,7 +8,7 @@ public class GimmickButtonTutorial : MonoBehaviour
     public GameObject orange1;
     public GameObject orange2;
 
-    void awake()
+    void Awake()
     {
         orange1.SetActive(true);
         orange2.SetActive(false);

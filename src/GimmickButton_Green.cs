@@ -74,7 +74,7 @@ public class GimmickButton_Green : MonoBehaviour
         {
             preview.ResetPreview(1, 1);
         }
-        StartCoroutine(preview.TransparentPreviewCorou(1));
+        preview.StartTransparentPreview(1);
     }
 
     //ボタンの色を変更

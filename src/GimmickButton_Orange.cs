@@ -75,7 +75,7 @@ public class GimmickButton_Orange : MonoBehaviour
         {
             preview.ResetPreview(1, 0);
         }
-        StartCoroutine(preview.TransparentPreviewCorou(0));
+        preview.StartTransparentPreview(0);
     }
 
     //ボタンの色を変更

@@ -120,7 +120,7 @@ public class PlayerController : MonoBehaviour
                 // 0.01 gives px -0.04, py 0.03, so the move is (0.04, -0.03).
                 if(slopeVec.x >= 0f)
                 {
-                    movePos = new Vector3(slopeVec.x * moveSpeed * speedRatioByFrame * speedChangeRatio, slopeVec.y * moveSpeed * speedRatioByFrame, 0);
+                    movePos = new Vector3(slopeVec.x * moveSpeed * speedRatioByFrame * speedChangeRatio, slopeVec.y * moveSpeed * speedRatioByFrame * speedChangeRatio, 0);
                 }
                 else
                 {
@@ -143,8 +143,8 @@ public class PlayerController : MonoBehaviour
             sec += Time.deltaTime;
 
             // Sway of ±angle degrees around up, layered on the resting rotation and the facing for
-            // the sign of speed. The speed toggle also speeds up the sway.
-            model.transform.rotation = Quaternion.AngleAxis(Mathf.Sin(sec * rotateSpeed * speedChangeRatio) * angle, Vector3.up) * defalutModelRot * GetPlayerModelRotation(speed);
+            // the sign of moveSpeed. The speed toggle also speeds up the sway.
+            model.transform.rotation = Quaternion.AngleAxis(Mathf.Sin(sec * rotateSpeed * speedChangeRatio) * angle, Vector3.up) * defalutModelRot * GetPlayerModelRotation(moveSpeed);
         //判定オブジェクトとぶつかってるとき
         }
         else

@@ -23,6 +23,9 @@ public class Preview : MonoBehaviour
     //★_プレビュー中のコルーチンを取得，強制終了させるための配列
     private IEnumerator[] effectCoroutines;
 
+    //透過プレビュー中のコルーチン（tableごと），ResetPreviewで強制終了させるため
+    private IEnumerator[] transCoroutines;
+
     /// <summary>
     /// プレビューのタイトル演出を管理するためのブーリアン値
     /// 演出中はShowBlo()、DropBlock()は実行されないようにする
@@ -41,6 +44,7 @@ public class Preview : MonoBehaviour
         }
 
         gbList = gc.GetGimmickBlockList();
+        transCoroutines = new IEnumerator[gbList.Count];
         //格納
         foreach (List<GameObject> gbListIn in gbList)
         {
@@ -101,6 +105,15 @@ public class Preview : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// 透過プレビューをこのオブジェクトで開始し，ResetPreviewで止められるよう保持する。
+    /// </summary>
+    public void StartTransparentPreview(int id)
+    {
+        transCoroutines[id] = TransparentPreviewCorou(id);
+        StartCoroutine(transCoroutines[id]);
+    }
+
     public IEnumerator TransparentPreviewCorou(int id)
     {
         isPlayingEffect = true;
@@ -159,7 +172,7 @@ public class Preview : MonoBehaviour
                     gbRenderer[id][i].material = gbScriptList[id][i].GetDefaultMaterial();
                 }
 
-                StopCoroutine(TransparentPreviewCorou(id));
+                StopCoroutine(transCoroutines[id]);
                 break;
 
         }

@@ -7,7 +7,7 @@ public class Rstart : MonoBehaviour
 
     public bool isRstart;
     
-    public void Aweak()
+    public void Awake()
     {
        if (instance == null)
         {

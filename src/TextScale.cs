@@ -28,6 +28,7 @@ public class TextScale : MonoBehaviour
         for (float i = 0; i < 400; i+=10)
         {
             rect.anchoredPosition += new Vector2(0, i);
+            yield return null;
         }
     }
 }

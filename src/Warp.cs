@@ -27,9 +27,9 @@ public class Warp : MonoBehaviour
             {
                 Debug.Log("ワープ");
                 collision.gameObject.transform.position = WarpPoint2.position + Vector3.up;
-            }
 
-            warpJudge = false;
+                warpJudge = false;
+            }
         }
     }
 }

@@ -142,14 +142,16 @@ public class PrototypeTests : World
         GameObject point = Scene.Make("WarpPoint2", "Untagged", 10, 0);
         SceneBuilder.Add<Warp>(Box("Warp", "Untagged", 0, 0), "WarpPoint2", point.transform);
         Box("Ground", "Untagged", 10, 0);
-        GameObject player = Box("Player", "Player", 0, 1.2f, body: true);
+        // A crate touches the warp first; the player, falling onto it later, is still moved.
+        Box("Crate", "Untagged", -0.6f, 1, body: true).GetComponent<Rigidbody>().useGravity = true;
+        GameObject player = Box("Player", "Player", 0.6f, 1.5f, body: true);
         player.GetComponent<Rigidbody>().useGravity = true;
         Begin();
         Host.RunSeconds(0.5f);
         Assert.Equal(new Vector3(10, 1, 0), player.transform.position);
 
-        player.transform.position = new Vector3(0, 1.2f, 0);
+        player.transform.position = new Vector3(0.6f, 1.2f, 0);
         Host.RunSeconds(0.5f);
-        Assert.Equal(0f, player.transform.position.x);
+        Assert.Equal(0.6f, player.transform.position.x);
     }
 }

@@ -91,6 +91,11 @@ public class StageTests : World
         Host.Frame();
         Assert.Equal(PlayerAt.x - x, PlayerAt.y - y, 3);
         Assert.True(PlayerAt.y > y);
+        // The speed toggle scales both components, so the move stays on the slope.
+        stage.SpeedButton.SetSpeedRatio();
+        (x, y) = (PlayerAt.x, PlayerAt.y);
+        Host.Frame();
+        Assert.Equal(PlayerAt.x - x, PlayerAt.y - y, 3);
         Assert.True(Host.RunUntil(() => body.useGravity, 1));
         Assert.True(PlayerAt.y > 1.9f);
     }
@@ -295,6 +300,15 @@ public class StageTests : World
         stage.Green.Trans();
         stage.Green.ResetPreview();
         Assert.Equal(stage.BlockMaterial, renderer.material);
+
+        // A reset stops the running transparent preview: it can't end a later one early.
+        stage.Green.Trans();
+        Host.RunSeconds(0.5f);
+        stage.Green.Warp();
+        Host.RunSeconds(0.5f);
+        stage.Green.Trans();
+        Host.RunSeconds(0.6f);
+        Assert.Equal(stage.TransMaterial, renderer.material);
 
         GameObject line = SceneBuilder.Get<GameObject>(stage.GreenBlocks[0], "WarpLine");
         line.GetComponent<DrawWarpLine>().DrawLine();

@@ -42,6 +42,8 @@ public class TitleTests : World
         Host.RunSeconds(1.9f);
         Assert.Equal(Vector2.zero, rect.anchoredPosition);
         Host.RunSeconds(0.2f);
+        Assert.InRange(rect.anchoredPosition.y, 1, 7799);
+        Host.RunSeconds(1);
         Assert.Equal(new Vector2(0, 7800), rect.anchoredPosition);
     }
 }
