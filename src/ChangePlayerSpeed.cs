@@ -43,7 +43,7 @@ public class ChangePlayerSpeed : MonoBehaviour
         if(textMeshProUGUI != null)
         {
             // Two decimals, e.g. "×1.25" or "×1.00".
-            textMeshProUGUI.text = "×" + $"{speedRatio:f2}";
+            textMeshProUGUI.text = $"×{speedRatio:f2}";
         }
     }
 }

@@ -47,9 +47,7 @@ public class GimmickBlock : MonoBehaviour
     {
         gbc = GameObject.FindGameObjectWithTag("GameController").GetComponent<GimmickBlockController>();
 
-        GameObject player = GameObject.FindGameObjectWithTag("Player");
-
-        playerController = player.GetComponent<PlayerController>();
+        playerController = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
 
         SetDefaultMat();
         
@@ -79,8 +77,8 @@ public class GimmickBlock : MonoBehaviour
     private void SetDefaultMat()
     {
         //Rendererコンポーネントを持っているとき
-        if (GetComponent<UnityEngine.Renderer>() != null)
-            defaultMat = GetComponent<UnityEngine.Renderer>().material;
+        if (GetComponent<Renderer>() != null)
+            defaultMat = GetComponent<Renderer>().material;
     }
 
     public int GetBlockID() { return blockID; }
@@ -100,8 +98,7 @@ public class GimmickBlock : MonoBehaviour
         WarpObj.SetActive(isActive);
         if(isActive == true)
         {
-            Vector3 worldPos = warpToObj.transform.position;
-            WarpLine.transform.LookAt(worldPos);
+            WarpLine.transform.LookAt(warpToObj.transform.position);
         }
         
         WarpLine.SetActive(isActive);
@@ -133,8 +130,6 @@ public class GimmickBlock : MonoBehaviour
         if(gbc == null)
             gbc =  GameObject.FindGameObjectWithTag("GameController").GetComponent<GimmickBlockController>();
 
-        GameObject warpObj = gbc.GetWarpToPosition(this.gameObject, this);
-
-        this.warpToObj = warpObj;
+        this.warpToObj = gbc.GetWarpToPosition(this.gameObject, this);
     }
 }

@@ -93,8 +93,7 @@ public class GimmickBlockController : MonoBehaviour
                 GimmickBlock gb = block.GetComponent<GimmickBlock>();
                 gb.SetWarpJudge(true);
                 warpObj.SetActive(true);
-                Vector3 tmpPosition = gb.GetWarpToObj().transform.position;
-                warpLine.transform.LookAt(tmpPosition);
+                warpLine.transform.LookAt(gb.GetWarpToObj().transform.position);
                 warpLine.SetActive(true);
                 break;
             case 2:
@@ -176,14 +175,13 @@ public class GimmickBlockController : MonoBehaviour
     public GameObject GetWarpToPosition(GameObject blockObj, GimmickBlock block)
     {
         GameObject nearPosObj = null;
-        int tmpInt = block.GetBlockID();
 
         if (gc == null)
         {
             gc = GameObject.FindGameObjectWithTag("GameController").GetComponent<GimmickController>();
         }
 
-        targets = gc.GetGimmickBlockList()[tmpInt];
+        targets = gc.GetGimmickBlockList()[block.GetBlockID()];
 
         //最も近いオブジェクトまでの距離
         float nearIdCount = 1000f;

@@ -32,7 +32,7 @@ public class GimmickController : MonoBehaviour
         //ブロックIDに応じてギミックオブジェクトのリストに挿入する
         foreach(GameObject gimmick in gimmicks)
         {
-            int id = gimmick.gameObject.GetComponent<GimmickBlock>().GetBlockID();  //ギミックスクリプト
+            int id = gimmick.GetComponent<GimmickBlock>().GetBlockID();  //ギミックスクリプト
 
             //IDが1より小さい、かつギミックオブジェクトリストの要素数が1より小さいとき
             if(gimmickObject.Count < 1 && id < 1)

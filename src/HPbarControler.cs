@@ -49,7 +49,7 @@ public class HPbarControler : MonoBehaviour
     public void PlayerGetDamage(int damage)
     {
         currentHp -= damage;
-        slider.value = (float)currentHp / (float)maxHp;
+        slider.value = (float)currentHp / maxHp;
     }
 
     // Getter

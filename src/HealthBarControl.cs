@@ -15,7 +15,7 @@ public class HealthBarControl : MonoBehaviour
         maxHP = 100;
         currentHP = 100;
         // The slider expects a 0–1 fraction, so 70 of 100 shows 0.7.
-        HPslider.value = (float)currentHP / (float)maxHP;
+        HPslider.value = (float)currentHP / maxHP;
     }
 
     // Update is called once per frame
@@ -26,13 +26,13 @@ public class HealthBarControl : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && currentHP > 0)
         {
             currentHP -= 10;
-            HPslider.value = (float)currentHP / (float)maxHP;
+            HPslider.value = (float)currentHP / maxHP;
 
         }
         if (Input.GetMouseButtonDown(1) && currentHP < 100)
         {
             currentHP += 10;
-            HPslider.value = (float)currentHP / (float)maxHP;
+            HPslider.value = (float)currentHP / maxHP;
 
         }
 

@@ -23,10 +23,8 @@ public class PlayerDissolveController : MonoBehaviour
 
 
         // Mode 1 is appearing: the ratio rises from -1.
-        IEnumerator coroutine = DissolveCorou(1);
-
         //出現時に実行する
-        StartCoroutine(coroutine);
+        StartCoroutine(DissolveCorou(1));
     }
 
     //消滅or出現

@@ -17,8 +17,7 @@ public class WarpLineGreenFlash: MonoBehaviour
     void Update()
     {
         float alpha = Mathf.PingPong(Time.time * 200, 100);
-        Color32 _particleColor = new Color32(0, 255, 165, (byte)alpha);
-        ps.startColor = _particleColor;
+        ps.startColor = new Color32(0, 255, 165, (byte)alpha);
 
     }
 

@@ -16,8 +16,7 @@ public class WarpLineOrangeFlash: MonoBehaviour
     void Update()
     {
         float alpha = Mathf.PingPong(Time.time * 200, 100);
-        Color32 _particleColor = new Color32(255, 162, 0, (byte)alpha);
-        ps2.startColor = _particleColor;
+        ps2.startColor = new Color32(255, 162, 0, (byte)alpha);
 
     }
 
