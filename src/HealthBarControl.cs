@@ -13,7 +13,7 @@ public class HealthBarControl : MonoBehaviour
     void Start()
     {
         maxHP = 100;
-        currentHP = 100;
+        currentHP = maxHP;
         // The slider expects a 0–1 fraction, so 70 of 100 shows 0.7.
         HPslider.value = (float)currentHP / maxHP;
     }
@@ -29,7 +29,7 @@ public class HealthBarControl : MonoBehaviour
             HPslider.value = (float)currentHP / maxHP;
 
         }
-        if (Input.GetMouseButtonDown(1) && currentHP < 100)
+        if (Input.GetMouseButtonDown(1) && currentHP < maxHP)
         {
             currentHP += 10;
             HPslider.value = (float)currentHP / maxHP;
