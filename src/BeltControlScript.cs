@@ -69,12 +69,12 @@ public class BeltControlScript : MonoBehaviour
 
     }
 
-    private void OnTriggerEnter(Collider bullet)
+    private void OnTriggerEnter(Collider other)
     {
         //ベルト上で弾が消えるように
-        if (bullet.gameObject.tag == "Bullet")
+        if (other.gameObject.tag == "Bullet")
         {
-            Destroy(bullet.gameObject);
+            Destroy(other.gameObject);
         }
     }
     private void OnCollisionStay(Collision collision)
@@ -90,10 +90,10 @@ public class BeltControlScript : MonoBehaviour
     //オブジェクトの移動
     void MoveObject(GameObject gameObject)
     {
-        Rigidbody rd = gameObject.GetComponent<Rigidbody>(); //rdに移動させたいオブジェクトのrigidbodyを格納
+        Rigidbody rb = gameObject.GetComponent<Rigidbody>(); //rbに移動させたいオブジェクトのrigidbodyを格納
 
         //移動させる「場所」を指定
-        rd.MovePosition(rd.position + moveVec * Time.deltaTime);
+        rb.MovePosition(rb.position + moveVec * Time.deltaTime);
     }
 
 

@@ -16,16 +16,16 @@ public class BeltDirScript : MonoBehaviour
         
     }
 
-    private void OnTriggerEnter(Collider bullet)
+    private void OnTriggerEnter(Collider other)
     {
-        if (bullet.gameObject.tag == "Bullet")
+        if (other.gameObject.tag == "Bullet")
         {
             Debug.Log("DirectionSwitch!!");
-            Destroy(bullet.gameObject);
+            Destroy(other.gameObject);
             beltControlScript.ChangeDirection();
         }
 
-        if (bullet.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             Debug.Log("DirectionSwitch!!");
             beltControlScript.ChangeDirection();

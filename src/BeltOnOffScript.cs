@@ -16,16 +16,16 @@ public class BeltOnOffScript : MonoBehaviour
         
     }
 
-    private void OnTriggerEnter(Collider bullet)
+    private void OnTriggerEnter(Collider other)
     {
-        if (bullet.gameObject.tag == "Bullet")
+        if (other.gameObject.tag == "Bullet")
         {
             Debug.Log("OnOffSwitch!!");
-            Destroy(bullet.gameObject);
+            Destroy(other.gameObject);
             beltControlScript.OnOff();
         }
 
-        if (bullet.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             Debug.Log("OnOffSwitch!!");
             beltControlScript.OnOff();

@@ -16,16 +16,16 @@ public class BeltSpeedScript : MonoBehaviour
         
     }
 
-    private void OnTriggerEnter(Collider bullet)
+    private void OnTriggerEnter(Collider other)
     {
-        if (bullet.gameObject.tag == "Bullet")
+        if (other.gameObject.tag == "Bullet")
         {
            Debug.Log("SpeedSwitch!!");
-            Destroy(bullet.gameObject);
+            Destroy(other.gameObject);
             beltControlScript.ChangeSpeed();
         }
 
-        if(bullet.gameObject.tag == "Player")
+        if(other.gameObject.tag == "Player")
         {
            Debug.Log("SpeedSwitch!!");
             beltControlScript.ChangeSpeed();

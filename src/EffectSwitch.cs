@@ -10,7 +10,7 @@ public class EffectSwitch : MonoBehaviour
     Vector2 UIPos;
 
     public GimmickController gc;
-    GimmickController gimicController;
+    GimmickController gimmickController;
 
     private int gimmickType1;
     private int gimmickType2;

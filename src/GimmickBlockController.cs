@@ -184,19 +184,19 @@ public class GimmickBlockController : MonoBehaviour
         targets = gc.GetGimmickBlockList()[block.GetBlockID()];
 
         //最も近いオブジェクトまでの距離
-        float nearIdCount = 1000f;
+        float nearDistance = 1000f;
 
-        foreach (GameObject poss in targets)
+        foreach (GameObject target in targets)
         {
-            if (poss != blockObj)
+            if (target != blockObj)
             {
                 //配列から返された距離が近かったら、座標、IDを更新
-                float benBlockDistance = Vector3.Distance(blockObj.transform.position, poss.transform.position);
+                float blockDistance = Vector3.Distance(blockObj.transform.position, target.transform.position);
 
-                if ((benBlockDistance > 0.01f) && (nearIdCount > benBlockDistance))
+                if ((blockDistance > 0.01f) && (nearDistance > blockDistance))
                 {
-                    nearIdCount = benBlockDistance;
-                    nearPosObj = poss;
+                    nearDistance = blockDistance;
+                    nearPosObj = target;
                 }
             }
         }

@@ -33,7 +33,7 @@ public class PlayerController : MonoBehaviour
     [SerializeField]
     private GameObject warpModel; //ワープ用プレイヤーのモデル
 
-    WallActiveSwitch was; //壁判定管理用オブジェクト
+    WallActiveSwitch wallActiveSwitch; //壁判定管理用オブジェクト
 
     [SerializeField]
     private bool isCollisionWallSwitch; //壁判定のところとぶつかってるか
@@ -46,7 +46,7 @@ public class PlayerController : MonoBehaviour
 
     Vector3 defPos; //デフォルトの座標
 
-    Quaternion defalutModelRot;
+    Quaternion defaultModelRot;
 
     float sec;
 
@@ -73,12 +73,12 @@ public class PlayerController : MonoBehaviour
     void Start()
     {
         rb = this.GetComponent<Rigidbody>();
-        was = GetComponent<WallActiveSwitch>();
+        wallActiveSwitch = GetComponent<WallActiveSwitch>();
         AudioPlayer = GameObject.FindGameObjectWithTag("CueSheet").GetComponent<CuePlayAtomExPlayer>();
         speed = firstSpeed;
         defPos = this.transform.position;
         defaultRotation = this.transform.rotation;
-        defalutModelRot = model.transform.rotation;
+        defaultModelRot = model.transform.rotation;
         animator = model.GetComponent<Animator>();
 
         AdjustPlayerModelRotation(speed);
@@ -144,7 +144,7 @@ public class PlayerController : MonoBehaviour
 
             // Sway of ±angle degrees around up, layered on the resting rotation and the facing for
             // the sign of moveSpeed. The speed toggle also speeds up the sway.
-            model.transform.rotation = Quaternion.AngleAxis(Mathf.Sin(sec * rotateSpeed * speedChangeRatio) * angle, Vector3.up) * defalutModelRot * GetPlayerModelRotation(moveSpeed);
+            model.transform.rotation = Quaternion.AngleAxis(Mathf.Sin(sec * rotateSpeed * speedChangeRatio) * angle, Vector3.up) * defaultModelRot * GetPlayerModelRotation(moveSpeed);
         //判定オブジェクトとぶつかってるとき
         }
         else
@@ -157,10 +157,10 @@ public class PlayerController : MonoBehaviour
 
 
         //変更された回転量を反映させない
-        if(rbInitialized && model.transform.rotation != defalutModelRot)
+        if(rbInitialized && model.transform.rotation != defaultModelRot)
         {
-            model.transform.rotation = defalutModelRot;
-            warpModel.transform.rotation = defalutModelRot;
+            model.transform.rotation = defaultModelRot;
+            warpModel.transform.rotation = defaultModelRot;
 
             AdjustPlayerModelRotation(speed);
         }
@@ -195,7 +195,7 @@ public class PlayerController : MonoBehaviour
             {
                 // Landing ends a fall: walls come back on, and speed is restored from tmpS, which
                 // also clears tmpS.
-                was.ChangeActiveWall(true);
+                wallActiveSwitch.ChangeActiveWall(true);
                 this.SetSpeed(); 
                 isCollisionWallSwitch = false;
 
@@ -274,7 +274,7 @@ public class PlayerController : MonoBehaviour
             //スタートオブジェクトもしくは中心と当たっているとき、壁判定オブジェクトを変更
             if (other.GetComponent<WallSwitchStatus>().GetIsStartSwitch() || this.GetIsCollisionCenter(other.transform))
             {
-                was.ChangeActiveWall(false);
+                wallActiveSwitch.ChangeActiveWall(false);
                 isCollisionWallSwitch = true;
             }
 
@@ -372,9 +372,9 @@ public class PlayerController : MonoBehaviour
         AdjustPlayerModelRotation(tmpS);
     }
 
-    public void SetspeedChangeRatio(float speed)
+    public void SetspeedChangeRatio(float ratio)
     {
-        speedChangeRatio = speed;
+        speedChangeRatio = ratio;
     }
 
     public GameObject GetPlayerModel()
@@ -473,8 +473,8 @@ public class PlayerController : MonoBehaviour
         this.transform.position = defPos;
         SetAnimationStop(Stop.instance.isStop);
 
-        model.transform.rotation = defalutModelRot;
-        warpModel.transform.rotation = defalutModelRot;
+        model.transform.rotation = defaultModelRot;
+        warpModel.transform.rotation = defaultModelRot;
 
         speed = firstSpeed;
         AdjustPlayerModelRotation(speed);

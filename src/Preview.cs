@@ -180,7 +180,7 @@ public class Preview : MonoBehaviour
         isPlayingEffect = false;
     }
 
-    public bool GetIssPlayingEffect()
+    public bool GetIsPlayingEffect()
     {
         return isPlayingEffect;
     }

@@ -14,9 +14,9 @@ public class Switch : MonoBehaviour
 
    
 
-    private void OnTriggerEnter(Collider t)
+    private void OnTriggerEnter(Collider other)
     {
-        if (t.gameObject.CompareTag("Bullet"))
+        if (other.gameObject.CompareTag("Bullet"))
         {
             Debug.Log("スイッチを切り替えました");
 
