@@ -12,7 +12,7 @@ public class Preview : MonoBehaviour
 
     private GimmickController gc;
 
-    //★_内部のGimmickBlockを取得するための配列
+    //内部のGimmickBlockを取得するための配列
     private List<List<GameObject>> gbList;
 
     //このリストにgbListのGimmickBlock情報を格納
@@ -20,7 +20,7 @@ public class Preview : MonoBehaviour
     //上のMaterial情報バージョン。
     private List<List<Renderer>> gbRenderer = new List<List<Renderer>>();
 
-    //★_プレビュー中のコルーチンを取得，強制終了させるための配列
+    //プレビュー中のコルーチンを取得，強制終了させるための配列
     private IEnumerator[] effectCoroutines;
 
     //透過プレビュー中のコルーチン（tableごと），ResetPreviewで強制終了させるため

@@ -2,7 +2,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J10 time scale, J13 pause panel, J20 movement, J24 debug key.</summary>
+/// <summary>Time scale, pause panel, movement and the debug key.</summary>
 public class ControlTests : World
 {
     [Fact]

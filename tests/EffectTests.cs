@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J16 effects.</summary>
+/// <summary>Effects.</summary>
 public class EffectTests : World
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J21 health bars, J22 click panels, J23 2D goal.</summary>
+/// <summary>Health bars, click panels and the 2D goal.</summary>
 public class PanelTests : World
 {
     [Fact]

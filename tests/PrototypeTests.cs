@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J17 belt conveyor, J18 shooting, J25 warp point.</summary>
+/// <summary>Belt conveyor, shooting and the warp point.</summary>
 public class PrototypeTests : World
 {
     private BeltControlScript Belt(out GameObject load)

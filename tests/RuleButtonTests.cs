@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J19 early rule buttons.</summary>
+/// <summary>The early rule buttons.</summary>
 public class RuleButtonTests : World
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J11 sound, J12 scenes.</summary>
+/// <summary>Sound and scene changes.</summary>
 public class SoundSceneTests : World
 {
     private readonly List<string> loads = new List<string>();

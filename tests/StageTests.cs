@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J01 to J09 on the stage that example/ builds.</summary>
+/// <summary>A run, the rules, warps, previews, speed and reset on the stage that example/ builds.</summary>
 public class StageTests : World
 {
     private readonly Stage stage;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J14 stage title.</summary>
+/// <summary>The stage title.</summary>
 public class TitleTests : World
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.Playables;
 using Xunit;
 
-/// <summary>J15 tutorial.</summary>
+/// <summary>The tutorial scene.</summary>
 public class TutorialTests : World
 {
     private GameObject startButton;
